@@ -1,0 +1,10 @@
+using System;
+
+namespace SmartCenter
+{
+    [Serializable]
+    public class Request
+    {
+        public string Action;
+    }
+}
