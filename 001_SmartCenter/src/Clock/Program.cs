@@ -613,7 +613,7 @@ namespace clock
                 PABCSystem.PABCSystem.__CONFIG__.Add("locale", "ru");
                 PABCSystem.PABCSystem.__CONFIG__.Add("full_locale", "ru-RU");
                 PABCSystem_implementation______.PABCSystem_implementation______.RunModuleInit();
-                PABCExtensions_implementation______.PABCExtensions_implementation______.cg();
+                PABCExtensions_implementation______.PABCExtensions_implementation______.RunExtensionsModuleInit();
             }
         }
         #endregion
@@ -626,17 +626,17 @@ namespace clock
         /// </summary>
         public static void InitFields()
         {
-            if (item_contextMenu_notIcon == null) item_contextMenu_notIcon = new ToolStripMenuItemArray();
+            if (item_contextMenu_notIcon is null) item_contextMenu_notIcon = new ToolStripMenuItemArray();
             PaintBox = new Panel();
             canvas = PaintBox.CreateGraphics();
-            if(itemMenu == null) itemMenu = new MenuItemArray();
-            if(changeNum == null) changeNum = new NumericUpDownArray();
-            if(labelChangeNum == null) labelChangeNum = new LabelArray();
-            if(buttonTimer == null) buttonTimer = new ButtonArray();
-            if(buttonStopwatch == null) buttonStopwatch = new ButtonGroup();
-            if(wp == null) wp = new IntArray13();
-            if(hp == null) hp = new IntArray13();
-            if(h == null) h = new StringArray13();
+            if(itemMenu is null) itemMenu = new MenuItemArray();
+            if(changeNum is null) changeNum = new NumericUpDownArray();
+            if(labelChangeNum is null) labelChangeNum = new LabelArray();
+            if(buttonTimer is null) buttonTimer = new ButtonArray();
+            if(buttonStopwatch is null) buttonStopwatch = new ButtonGroup();
+            if(wp is null) wp = new IntArray13();
+            if(hp is null) hp = new IntArray13();
+            if(h is null) h = new StringArray13();
         }
         #endregion
         
