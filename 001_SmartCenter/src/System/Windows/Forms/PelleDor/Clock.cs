@@ -454,6 +454,4 @@ namespace System.Windows.Forms.PelleDor
 			}
 		}
 	}
-
-	public delegate void ClockTickEventHandler(object sender, ClockTickEventArgs e);
 }

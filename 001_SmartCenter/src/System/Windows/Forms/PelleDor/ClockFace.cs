@@ -32,6 +32,22 @@ namespace System.Windows.Forms.PelleDor
 		private int clockRectangleEdgeLength;
 
 		private Bitmap clockFaceBmp;
+
+		public ClockFace(Rectangle clockRectangle)
+		{
+			// Sizes are taken the way Hand's constructor takes them.
+			this.clockRectangle = clockRectangle;
+			clockRectangleEdgeLength = 
+				clockRectangle.Width < clockRectangle.Height 
+				? clockRectangle.Width - 1 
+				: clockRectangle.Height - 1;
+
+			clockAreaMiddleX = clockRectangleEdgeLength / 2 + clockRectangle.X;
+			clockAreaMiddleY = clockRectangleEdgeLength / 2 + clockRectangle.Y;
+			clockAreaHalfEdgeLength = clockRectangleEdgeLength / 2;
+
+			DrawBmp();
+		}
 		
 		/// <summary>
 		/// Draw the clock face into the Bitmap
