@@ -72,7 +72,7 @@ namespace SmartCenter
         {
             // The log file is opened first so that the later steps can trace. It is closed last in
             // _window_Closed.
-            Trace.InitializeLogFile(Assembly.GetExecutingAssembly().GetName().Name);
+            TRACE.InitializeLogFile(Assembly.GetExecutingAssembly().GetName().Name);
 
             try
             {
@@ -221,7 +221,7 @@ namespace SmartCenter
             source.RemoveHook(WndProc);
 
             //Dispose logfile
-            Trace.CloseLogFile();
+            TRACE.CloseLogFile();
         }
 
         #endregion
