@@ -164,7 +164,7 @@ namespace Clock.Controls
         /// </summary>
         void zoneSettings_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
-            if (zoneSettings.mainClockGrid.Visibility == Visibility.Collapsed && mainLargePanel.Visibility == Visibility.Hidden)
+            if (zoneSettings.mainClockGrid.Visibility != Visibility.Visible && mainLargePanel.Visibility == Visibility.Hidden)
             {
                 clocksGrid.Visibility = Visibility.Visible;
                 mainLargePanel.Visibility = Visibility.Visible;
@@ -175,7 +175,7 @@ namespace Clock.Controls
                 }
                 updateView();
             }
-            if (zoneSettings.leftClockGrid.Visibility == Visibility.Collapsed && leftLargePanel.Visibility == Visibility.Hidden)
+            if (zoneSettings.leftClockGrid.Visibility != Visibility.Visible && leftLargePanel.Visibility == Visibility.Hidden)
             {
                 clocksGrid.Visibility = Visibility.Visible;
                 leftLargePanel.Visibility = Visibility.Visible;
@@ -186,7 +186,7 @@ namespace Clock.Controls
                 }
                 updateView();
             }
-            if (zoneSettings.rightClockGrid.Visibility == Visibility.Collapsed && rightLargePanel.Visibility == Visibility.Hidden)
+            if (zoneSettings.rightClockGrid.Visibility != Visibility.Visible && rightLargePanel.Visibility == Visibility.Hidden)
             {
                 clocksGrid.Visibility = Visibility.Visible;
                 rightLargePanel.Visibility = Visibility.Visible;
