@@ -4,7 +4,6 @@ namespace Peldara.Clock {
     // Plays the WAV file of a ringing alarm
     public class CWAVSounds {
         // Flag values of the Windows sound API
-        public const int SND_SYNC = 0x0000;
         public const int SND_ASYNC = 0x0001;
         public const int SND_LOOP = 0x0008;
 
