@@ -71,6 +71,22 @@ public class TimerClockTests
     }
 
     [Fact]
+    public void TimerModeHaltsARunningStopwatch()
+    {
+        Program.ChangeStopwatch(null, EventArgs.Empty);
+        Program.StartS(null, EventArgs.Empty);
+        Program.Draw();
+        Program.Draw();
+        Program.Draw();
+        Program.ChangeTimer(null, EventArgs.Empty);
+        Program.Draw();
+        Program.Draw();
+
+        Assert.Equal(3, Program.secondT);
+        Assert.False(Program.isStart);
+    }
+
+    [Fact]
     public void TrayIconClickMinimisesAndRestoresAndItsMenuCloses()
     {
         Program.mainForm.WindowState = FormWindowState.Normal;

@@ -223,7 +223,7 @@ namespace clock
                 
                 buttonTimer.NullBasedArray[i].Top = 15 + 30 * i;
                 buttonTimer.NullBasedArray[i].Left = changeNum.NullBasedArray[i].Width + labelChangeNum.NullBasedArray[i].Width + 5;
-                buttonTimer.NullBasedArray[i].Height = 20;
+                buttonTimer.NullBasedArray[i].Height = 24;
                 buttonTimer.NullBasedArray[i].Text = btn[i];
                 
                 buttonTimer.NullBasedArray[i].Click += myMethTimer[i];
@@ -246,7 +246,7 @@ namespace clock
                 // Uses the timer-row widths so the stopwatch buttons line up with the timer
                 // buttons.
                 buttonStopwatch.NullBasedArray[i].Left = changeNum.NullBasedArray[i].Width + labelChangeNum.NullBasedArray[i].Width + 5;
-                buttonStopwatch.NullBasedArray[i].Height = 20;
+                buttonStopwatch.NullBasedArray[i].Height = 24;
                 buttonStopwatch.NullBasedArray[i].Text = btn[i];
                 
                 buttonStopwatch.NullBasedArray[i].Click += myMethStopwatch[i];
@@ -341,8 +341,8 @@ namespace clock
         
         public static void ChangeStopwatch(object sender, EventArgs e)
         {
-            // isStart and secondT are shared by the timer and the stopwatch. Here the run is
-            // halted before the stopwatch panel is enabled. ChangeTimer leaves isStart as it is.
+            // isStart and secondT are shared by the timer and the stopwatch. Here, as in
+            // ChangeTimer, the run is halted before the panel is enabled.
             isStart = false;
             // Timer and stopwatch ticks redraw only while isStart is true. This call puts 00:00:00
             // on the face at once instead of keeping the last picture.
@@ -356,6 +356,7 @@ namespace clock
         
         public static void ChangeTimer(object sender, EventArgs e)
         {
+            isStart = false;
             Dial(defaultTime);
             
             selectMode = "Timer";
@@ -458,15 +459,14 @@ namespace clock
         
         public static void OnFormResize(object sender, EventArgs e)
         {
-            // While minimised, the window has no taskbar button, so the tray icon is the way back.
+            // While minimised, the tray icon shows the mode and is the way back. The window keeps
+            // its taskbar button: changing ShowInTaskbar re-creates the window, and the canvas
+            // taken from the old one would draw nowhere.
             if (mainForm.WindowState == FormWindowState.Minimized)
             {
-                notIcon.ShowBalloonTip(60);
                 notIcon.BalloonTipTitle = selectMode;
-                mainForm.ShowInTaskbar = false;
+                notIcon.ShowBalloonTip(60);
             }                
-            else 
-                mainForm.ShowInTaskbar = true;
         }
     
         public static void OnCloseMenuClick(object sender, EventArgs e)
