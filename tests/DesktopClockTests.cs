@@ -66,6 +66,31 @@ public class DesktopClockTests
     }
 
     [Fact]
+    public void CancelInTheFontDialogSavesTheFontAndColourTheLabelShows()
+    {
+        using (var form = new Form1())
+        {
+            Font shown = form.Label1.Font;
+            Color shownColor = form.Label1.ForeColor;
+            var user = new System.Windows.Forms.Timer { Interval = 100 };
+            user.Tick += (sender, e) =>
+            {
+                // The user picks bold blue in the open dialog, then presses Cancel.
+                user.Stop();
+                form.FontDialog1.Font = new Font(shown, FontStyle.Bold);
+                form.FontDialog1.Color = Color.Blue;
+                Application.OpenForms[Application.OpenForms.Count - 1].DialogResult = DialogResult.Cancel;
+            };
+            user.Start();
+            form.FontToolStripMenuItem.PerformClick();
+
+            Assert.Equal(shown, MySettings.Default.Font);
+            Assert.Equal(shownColor, MySettings.Default.Forecolor);
+            Assert.Equal(shown, form.Label1.Font);
+        }
+    }
+
+    [Fact]
     public void ChoicesAreSavedWhenTheProgramCloses()
     {
         MySettings.Default.ShowUTC = false;

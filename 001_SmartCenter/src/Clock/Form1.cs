@@ -167,10 +167,10 @@ namespace Clock
                 Label1.ForeColor = FontDialog1.Color;
             }
 
-            // On Cancel the dialog still holds the font and colour copied in above, so this writes
-            // the current values back unchanged.
-            MySettings.Default.Font = FontDialog1.Font;
-            MySettings.Default.Forecolor = FontDialog1.Color;
+            // The settings take what the label shows: the picks after OK, the old values after
+            // Cancel (the dialog may still hold the picks then).
+            MySettings.Default.Font = Label1.Font;
+            MySettings.Default.Forecolor = Label1.ForeColor;
             SizeAdjust();
         }
 
