@@ -80,6 +80,14 @@ public class PelleDorClockTests
     public void ResizingRedrawsTheFaceAtTheNewSize()
     {
         var clock = new AnalogClock { Size = new Size(101, 101) };
+        // The window's message path hands an exception in OnResize to ThreadException.
+        Exception thrown = null;
+        ThreadExceptionEventHandler record = (sender, e) => thrown = e.Exception;
+        Application.ThreadException += record;
+        for (int size = 0; size < 7; size++)
+            clock.Size = new Size(size, size);
+        Application.ThreadException -= record;
+        Assert.Null(thrown);
         clock.Size = new Size(301, 301);
         Bitmap bmp = Draw(clock);
         Assert.True(bmp.GetPixel(150, 2).R < 200, "rim at the top of the larger face");
@@ -88,6 +96,19 @@ public class PelleDorClockTests
         int redWithText = RedPixels(bmp);
         clock.ClockText = "";
         Assert.True(RedPixels(Draw(clock)) < redWithText - 100, "text along the second hand is gone");
+    }
+
+    [Fact]
+    public void AClockSizedWhileHiddenDrawsAFaceOfItsSizeOnceShown()
+    {
+        using (var form = new Form { ClientSize = new Size(301, 301) })
+        {
+            var clock = new AnalogClock { Dock = DockStyle.Fill };
+            form.Controls.Add(clock);
+            form.Show();
+            Bitmap bmp = Draw(clock);
+            Assert.True(bmp.GetPixel(150, 2).R < 200, "rim at the top of a face of the clock's size");
+        }
     }
 
     [Fact]

@@ -11,7 +11,7 @@ static class Program
     {
         Application.EnableVisualStyles();
         var form = new Form { Text = "PelleDor.Clock", ClientSize = new Size(340, 340) };
-        var clock = new System.Windows.Forms.PelleDor.Clock { ShowAdvertisementTip = true };
+        var clock = new System.Windows.Forms.PelleDor.Clock { Dock = DockStyle.Fill, ShowAdvertisementTip = true };
         form.Controls.Add(clock);
         // ClockTick comes from the clock's own thread, which may tick once more while the form closes.
         clock.ClockTick += (sender, e) =>
@@ -19,12 +19,7 @@ static class Program
             if (form.IsHandleCreated)
                 form.BeginInvoke((Action)(() => form.Text = e.CurrentDateTime.ToLongTimeString()));
         };
-        // The clock takes a new size only while visible.
-        form.Shown += (sender, e) =>
-        {
-            clock.Dock = DockStyle.Fill;
-            clock.Start();
-        };
+        form.Shown += (sender, e) => clock.Start();
         form.FormClosing += (sender, e) => clock.Stop();
         Application.Run(form);
     }

@@ -11,6 +11,9 @@ namespace System.Windows.Forms.PelleDor
 		private void InitializeClockFaceAndHands()
 		{
 			int edgeLength = base.Width < base.Height ? base.Width : base.Height;
+			// Below 7 px GDI+ cannot build the face; the last face and hands stay.
+			if(edgeLength < 7)
+				return;
 			Rectangle clockRectangle = new Rectangle(0, 0, edgeLength, edgeLength);
 			int shadowOffset = (int)(edgeLength * SHADOWOFFSETSCALE);
 			shadowRectangle = new Rectangle(shadowOffset, shadowOffset, edgeLength, edgeLength);

@@ -343,8 +343,8 @@ namespace System.Windows.Forms.PelleDor
 		{
 			base.OnResize(e);
 
-			// Face and hands are rebuilt only while visible; a clock resized while hidden keeps
-			// its old geometry until the next resize.
+			// Face and hands are rebuilt only while visible; a clock resized while hidden gets
+			// them rebuilt when it becomes visible (OnVisibleChanged).
 			if(this.Visible)
 			{
 				InitializeClockFaceAndHands();
@@ -357,6 +357,13 @@ namespace System.Windows.Forms.PelleDor
 					= base.Width < base.Height ? (base.Width - 1) / 2.00 : (base.Height - 1) / 2.00;
 				clockRadius = clockRadiusCandidate > 1.00 ? clockRadiusCandidate : 1.00;
 			}
+		}
+
+		protected override void OnVisibleChanged(EventArgs e)
+		{
+			base.OnVisibleChanged(e);
+			if(this.Visible)
+				OnResize(e);
 		}
 
 		private void Clock_MouseMove(object sender, MouseEventArgs e) 
