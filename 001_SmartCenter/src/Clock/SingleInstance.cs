@@ -41,6 +41,8 @@ namespace Clock
                             writer.WriteLine(arg);
                     }
                 }
+                // WPF only queues the shutdown; without a StartupUri it builds no window first.
+                Application.Current.StartupUri = null;
                 Application.Current.Shutdown();
                 return;
             }

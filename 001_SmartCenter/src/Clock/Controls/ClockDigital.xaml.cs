@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Controls;
 using Clock.Lib;
@@ -48,7 +50,7 @@ namespace Clock.Controls
 
         /// <summary>
         /// Shows the time of settings entry index: Parameter is its UTC offset in minutes, unset
-        /// means local time; Military shows 24 hours, otherwise hours with AM/PM.
+        /// means local time; Military shows 24 hours, otherwise hours as the culture shows them.
         /// </summary>
         public void updateClockDisplay(int index)
         {
@@ -65,7 +67,10 @@ namespace Clock.Controls
             else
                 clockTime = DateTime.UtcNow.AddMinutes(int.Parse(setting.Parameter));
 
-            if (setting.Military)
+            // A culture whose short time pattern has no 12-hour "h" (quoted text aside) shows 24
+            // hours, as Military does.
+            DateTimeFormatInfo format = CultureInfo.CurrentCulture.DateTimeFormat;
+            if (setting.Military || !Regex.Replace(format.ShortTimePattern, "'[^']*'", "").Contains("h"))
             {
                 hourText.Text = clockTime.ToString("HH");
                 ampmText.Text = "";
@@ -73,7 +78,7 @@ namespace Clock.Controls
             else
             {
                 hourText.Text = clockTime.ToString("%h");
-                ampmText.Text = clockTime.Hour < 12 ? "AM" : "PM";
+                ampmText.Text = clockTime.Hour < 12 ? format.AMDesignator : format.PMDesignator;
             }
             minuteText.Text = clockTime.ToString("mm");
             dayofWeek = clockTime.DayOfWeek.ToString();
