@@ -16,10 +16,6 @@ namespace Clock
         [STAThread]
         public static void Main()
         {
-            renderer = new TextRenderer();
-            renderer.AspectRatio = 2;
-            renderer.CompensateAspectRatio = true;
-
             try
             {
                 // Setting the height can throw when 74 rows do not fit the screen. The exception
@@ -32,13 +28,18 @@ namespace Clock
 
             // Makes the window twice as wide as it is tall, matching AspectRatio 2 for cells about
             // twice as tall as they are wide. For example, 74 rows give 148 columns.
-            Console.WindowWidth = (int)Math.Round((double)(Console.WindowHeight * renderer.AspectRatio));
+            Console.WindowWidth = Console.WindowHeight * 2;
             // Buffer and window sizes are made equal so no scroll bars appear and every logical
             // point maps to one visible cell.
             Console.BufferWidth = Console.WindowWidth;
             Console.BufferHeight = Console.WindowHeight;
             Console.CursorVisible = false;
             Console.Title = "Clock";
+
+            // Built once the window has its size, so its grid of cells covers the whole window.
+            renderer = new TextRenderer();
+            renderer.AspectRatio = 2;
+            renderer.CompensateAspectRatio = true;
 
             Thread renderThread = new Thread(DrawClock);
             renderThread.Start();
