@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using System.Windows.Forms.PelleDor;
 using Xunit;
 using AnalogClock = System.Windows.Forms.PelleDor.Clock;
 
@@ -56,6 +58,16 @@ public class PelleDorClockTests
         Assert.False(IsRed(bmp.GetPixel(100, 40)), "no second hand towards twelve");
     }
 
+    // The clock hands its ticks to the thread of its window, so the test thread keeps its messages moving.
+    private static void Pump(int milliseconds)
+    {
+        for (int i = 0; i < milliseconds / 50; i++)
+        {
+            Application.DoEvents();
+            Thread.Sleep(50);
+        }
+    }
+
     [Fact]
     public void StartTicksOnceASecondWithTheTimeAndStopHalts()
     {
@@ -64,16 +76,55 @@ public class PelleDorClockTests
         clock.ClockTick += (sender, e) => ticks.Enqueue(e.CurrentDateTime);
 
         clock.Start();
-        Thread.Sleep(1500);
+        Pump(1500);
         clock.Stop();
         int count = ticks.Count;
-        Thread.Sleep(1200);
+        Pump(1200);
 
         Assert.False(clock.Running);
         Assert.InRange(count, 2, 3);
         Assert.Equal(count, ticks.Count);
         ticks.TryPeek(out DateTime first);
         Assert.InRange((DateTime.Now - first).TotalSeconds, 2, 3.5);
+    }
+
+    [Fact]
+    public void OnAFormTheClockTicksOnTheFormsThreadAndItsThreadEndsWithTheForm()
+    {
+        var form = new Form { ClientSize = new Size(201, 201) };
+        var clock = new AnalogClock { Dock = DockStyle.Fill };
+        form.Controls.Add(clock);
+        form.Show();
+        var tickThreads = new List<int>();
+        clock.ClockTick += (sender, e) => tickThreads.Add(Thread.CurrentThread.ManagedThreadId);
+
+        clock.Start();
+        Pump(1500);
+        var clockThread = (Thread)Field(clock, "clockThread");
+        form.Close();
+
+        Assert.True(clockThread.Join(2000), "the clock thread ends when its form is closed without Stop");
+        Assert.NotEmpty(tickThreads);
+        Assert.All(tickThreads, id => Assert.Equal(Thread.CurrentThread.ManagedThreadId, id));
+    }
+
+    private static RectangleF TextBounds(Graphics g, string text)
+    {
+        var hand = new SecondHand(new Rectangle(0, 0, 401, 401), Color.Red, text, new FontFamily("Arial"), FontStyle.Bold, Color.Red, g);
+        return hand.SecondHandTextGraphicsPath.GetBounds();
+    }
+
+    [Fact]
+    public void TextAlongTheSecondHandSetsGlyphsSideBySideAndLeavesTheCallersGraphicsOpen()
+    {
+        using (var bmp = new Bitmap(10, 10))
+        using (Graphics g = Graphics.FromImage(bmp))
+        {
+            float one = TextBounds(g, "M").Width;
+            float two = TextBounds(g, "MM").Width;
+            Assert.True(two > 1.9 * one, one + " " + two);
+            g.MeasureString("M", SystemFonts.DefaultFont);
+        }
     }
 
     [Fact]

@@ -13,12 +13,8 @@ static class Program
         var form = new Form { Text = "PelleDor.Clock", ClientSize = new Size(340, 340) };
         var clock = new System.Windows.Forms.PelleDor.Clock { Dock = DockStyle.Fill, ShowAdvertisementTip = true };
         form.Controls.Add(clock);
-        // ClockTick comes from the clock's own thread, which may tick once more while the form closes.
-        clock.ClockTick += (sender, e) =>
-        {
-            if (form.IsHandleCreated)
-                form.BeginInvoke((Action)(() => form.Text = e.CurrentDateTime.ToLongTimeString()));
-        };
+        // ClockTick comes on the form's thread.
+        clock.ClockTick += (sender, e) => form.Text = e.CurrentDateTime.ToLongTimeString();
         form.Shown += (sender, e) => clock.Start();
         form.FormClosing += (sender, e) => clock.Stop();
         Application.Run(form);

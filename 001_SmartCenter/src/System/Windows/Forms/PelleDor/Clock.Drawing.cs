@@ -30,8 +30,9 @@ namespace System.Windows.Forms.PelleDor
 
 			hourHand = new HourHand(clockRectangle, handColor);
 			minuteHand = new MinuteHand(clockRectangle, handColor);
-			secondHand = new SecondHand(clockRectangle, secondHandColor, 
-				clockText, clockTextFontFamily, clockTextFontStyle, secondHandColor, this.CreateGraphics());
+			using(Graphics g = this.CreateGraphics())
+				secondHand = new SecondHand(clockRectangle, secondHandColor, 
+					clockText, clockTextFontFamily, clockTextFontStyle, secondHandColor, g);
 
 			// Hands keep showing the last time drawn.
 			if(firstTick)

@@ -87,6 +87,9 @@ namespace System.Windows.Forms.PelleDor
 		{
 			if( disposing )
 			{
+				// A running clock thread would keep the process alive and go on using the control.
+				if(clockRunning)
+					Stop();
 				if (components != null)
 				{
 					components.Dispose();
@@ -227,12 +230,14 @@ namespace System.Windows.Forms.PelleDor
 		public event ClockTickEventHandler ClockTick;
 
 		/// <summary>
-		/// A handler added or removed on another thread between the null check and the call can
-		/// race, because this runs on the clock thread.
+		/// Called on the clock thread, this raises ClockTick on the control's own thread once the
+		/// control has a window; a tick that reaches that thread after Stop is dropped.
 		/// </summary>
 		protected virtual void OnClockTick(ClockTickEventArgs e)
 		{
-			if(ClockTick != null)
+			if(InvokeRequired)
+				Invoke(new Action<ClockTickEventArgs>(OnClockTick), e);
+			else if(clockRunning && ClockTick != null)
 				ClockTick(this, e);
 		}
 
@@ -241,9 +246,12 @@ namespace System.Windows.Forms.PelleDor
 		/// </summary>
 		public void Start()
 		{
+			// A second Start leaves the running clock thread as it is.
+			if(clockRunning)
+				return;
 			clockRunning = true;
-			// The clock loop runs on a separate thread, so ticks and invalidation come from
-			// outside the UI thread.
+			// The clock loop runs on a separate thread; FreshClockTime and OnClockTick hand its
+			// work to the control's thread.
 			clockThread = new Thread(new ThreadStart(this.RedrawClock));
 			clockThread.Start();
 		}
@@ -302,10 +310,16 @@ namespace System.Windows.Forms.PelleDor
 
 		/// <summary>
 		/// Shadows and hands must have been created before this is called, or it throws on a null
-		/// reference.
+		/// reference. From the clock thread the hands are turned on the control's own thread, so
+		/// OnPaint never draws them half turned.
 		/// </summary>
 		private void FreshClockTime(DateTime now)
 		{
+			if(InvokeRequired)
+			{
+				Invoke(new Action<DateTime>(FreshClockTime), now);
+				return;
+			}
 			hourHandShadow.Transform(now);
 			minuteHandShadow.Transform(now);
 			secondHandShadow.Transform(now);
@@ -405,6 +419,7 @@ namespace System.Windows.Forms.PelleDor
 					Process process1 = new Process();
 					process1.StartInfo = pInfo;
 					process1.Start();
+					process1.Dispose();
 				}
 			}
 		}

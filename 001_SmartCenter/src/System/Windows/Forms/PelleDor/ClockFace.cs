@@ -54,10 +54,9 @@ namespace System.Windows.Forms.PelleDor
 		/// </summary>
 		private void DrawBmp()
 		{
-			// The old bitmap is only dropped, not disposed, so each redraw leaves the previous one
-			// to the garbage collector.
+			// The old bitmap is disposed, so a redraw holds only one.
 			if(clockFaceBmp != null)
-				clockFaceBmp = null;
+				clockFaceBmp.Dispose();
 
 			// Throws if the edge length is zero or negative, so the size must be set before
 			// drawing.
@@ -424,10 +423,10 @@ namespace System.Windows.Forms.PelleDor
 						else
 							gp = eadgeScalePath.Clone() as GraphicsPath;
 
-						// Each matrix is created per tick and not disposed.
 						Matrix m = new Matrix();
 						m.RotateAt(i * 6, new PointF(clockAreaMiddleX, clockAreaMiddleY));
 						gp.Transform(m);
+						m.Dispose();
 
 						using(SolidBrush sb = new SolidBrush(Color.FromArgb(255, 171, 171, 171)))
 						{

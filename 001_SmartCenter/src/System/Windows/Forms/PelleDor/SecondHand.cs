@@ -154,11 +154,9 @@ namespace System.Windows.Forms.PelleDor
             secondHandArcTextFontFamily = textFontFamily;
             secondHandArcTextFontStyle = textFontStyle;
 
+            // The caller's Graphics is only used for measuring and stays open, as in the overload
+            // that takes isDrawRootCircle.
             InitializeArcTextPath(formGraphics);
-
-            // This constructor disposes the caller's Graphics after measuring, so the caller must
-            // not use it again; the overload that takes isDrawRootCircle leaves it open.
-            formGraphics.Dispose();
         }
         /// <summary>
         /// 指示带文字指针，是否带指针末端圆形取决于isDrawRootCircle，调用当前类的其它构造函数。
@@ -228,7 +226,7 @@ namespace System.Windows.Forms.PelleDor
                 // thin ring of the linear gradient still shows around the inner fill.
                 int radius_inner = radius_use - 1 > 1 ? radius_use - 1 : 1;
                 graphicPathForCircle.AddEllipse(clockAreaMiddleX - radius_inner, clockAreaMiddleY - radius_inner,
-                    2 * radius_use, 2 * radius_use);
+                    2 * radius_inner, 2 * radius_inner);
                 using (PathGradientBrush brushPG = new PathGradientBrush(graphicPathForCircle))
                 {
                     // Moving the gradient centre down and right by a third of the inner radius
@@ -279,16 +277,18 @@ namespace System.Windows.Forms.PelleDor
                     currentAngle += SECONDHAND_ARCTEXTSTARTANGLE;
                 else
                 {
-                    SizeF charSize = g.MeasureString(textChar, new Font(secondHandArcTextFontFamily, textSize_use, secondHandArcTextFontStyle, GraphicsUnit.World));
+                    SizeF charSize;
+                    using (Font charFont = new Font(secondHandArcTextFontFamily, textSize_use, secondHandArcTextFontStyle, GraphicsUnit.World))
+                        charSize = g.MeasureString(textChar, charFont);
                     // Half the glyph width over the radius at the glyph's inner edge gives the
-                    // half-angle the glyph spans, so neighbouring glyphs step apart by their own
-                    // width rather than a fixed angle.
+                    // half-angle the glyph spans, so neighbouring glyphs step apart by the last
+                    // one's half-angle and their own rather than a fixed angle.
                     float rightAngle = (float)(Math.Atan(charSize.Width / 2.0 / (secondHandLength - charSize.Height)));
                     rightAngle *= (float)(180.0 / Math.PI);
                     // The extra 0.7 degrees leaves a small gap between glyphs; each glyph moves
                     // further anticlockwise than the last, so the text runs leftwards from just
                     // left of the hand.
-                    float currentAngle_use = currentAngle - rightAngle - 0.7f;
+                    float currentAngle_use = currentAngle - increaseAngle - rightAngle - 0.7f;
                     currentAngle = currentAngle_use;
                     increaseAngle = rightAngle;
                     Matrix matrix = new Matrix();
@@ -305,6 +305,7 @@ namespace System.Windows.Forms.PelleDor
                         tempGraphicPath.Transform(matrix);
                         secondHandArcTextGraphicPath.AddPath(tempGraphicPath, false);
                     }
+                    matrix.Dispose();
                 }
             }
             // The unrotated text is kept so that each draw starts again from it; rotating the
