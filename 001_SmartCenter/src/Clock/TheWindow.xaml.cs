@@ -52,11 +52,19 @@ namespace Clock
             TheSmartCenter.LayoutChanged += new EventHandler<SmartCenter.LayoutChangedArgs>(TheSmartCenter_LayoutChanged);
             this.Loaded += new RoutedEventHandler(TheWindow_Loaded);
 
+            // Default placement is 5% in from the top-left of the primary screen, sized to 70% of
+            // it. On 1920x1080 that is 96,54 and 1344x756.
+            Top = SystemParameters.PrimaryScreenHeight * 5d / 100d;
+            Left = SystemParameters.PrimaryScreenWidth * 5d / 100d;
+            this.Height = SystemParameters.PrimaryScreenHeight * 7d / 10d;
+            this.Width = SystemParameters.PrimaryScreenWidth * 7d / 10d;
+            this.MaxHeight = SystemParameters.PrimaryScreenHeight;
+            ResizeMode = ResizeMode.CanMinimize;
+
             string[] args = Environment.GetCommandLineArgs();
             foreach (string arg in args)
             {
-                // The debug argument sets the position and resize mode, but the lines after the
-                // loop overwrite Left, Top and ResizeMode; only ShowInTaskbar remains.
+                // The debug argument then sets its own position and resize mode over the defaults.
                 if (arg == "debug")
                 {
                     Left = 100d;
@@ -66,15 +74,6 @@ namespace Clock
                     break;
                 }
             }
-
-            // Default placement is 5% in from the top-left of the primary screen, sized to 70% of
-            // it. On 1920x1080 that is 96,54 and 1344x756.
-            Top = SystemParameters.PrimaryScreenHeight * 5d / 100d;
-            Left = SystemParameters.PrimaryScreenWidth * 5d / 100d;
-            this.Height = SystemParameters.PrimaryScreenHeight * 7d / 10d;
-            this.Width = SystemParameters.PrimaryScreenWidth * 7d / 10d;
-            this.MaxHeight = SystemParameters.PrimaryScreenHeight;
-            ResizeMode = ResizeMode.CanMinimize;
         }
 
         // private instance methods

@@ -34,7 +34,7 @@ namespace Clock.Controls
         public bool Military
         {
             get { return military; }
-            set { military = value; }
+            set { military = value; NotifyPropertyChanged("Military"); }
         }
         
         /// <summary>
@@ -45,7 +45,7 @@ namespace Clock.Controls
         public bool IsSet
         {
             get { return isSet; }
-            set { isSet = value; }
+            set { isSet = value; NotifyPropertyChanged("IsSet"); }
         }
 
         private int column;
@@ -53,42 +53,42 @@ namespace Clock.Controls
         public int Column
         {
             get { return column;}
-            set { column = value; }
+            set { column = value; NotifyPropertyChanged("Column"); }
         }
 
         private string parameter;
         public string Parameter
         {
             get { return parameter;}
-            set { parameter = value; }
+            set { parameter = value; NotifyPropertyChanged("Parameter"); }
         }
 
         private string parameterDisplay;
         public string ParameterDisplay
         {
             get { return parameterDisplay; }
-            set { parameterDisplay = value; }
+            set { parameterDisplay = value; NotifyPropertyChanged("ParameterDisplay"); }
         }
 
         private string buttonTitle;
         public string Title
         {
             get { return buttonTitle; }
-            set { buttonTitle = value; }
+            set { buttonTitle = value; NotifyPropertyChanged("Title"); }
         }
 
         private string helpText;
         public string HelpText
         {
             get { return helpText; }
-            set { helpText = value; }
+            set { helpText = value; NotifyPropertyChanged("HelpText"); }
         }
 
         private bool visible;
         public bool Visible
         {
             get { return visible; }
-            set { visible = value; }
+            set { visible = value; NotifyPropertyChanged("Visible"); }
         }
 
         #endregion

@@ -219,12 +219,18 @@ namespace Clock.Controls
         void ClockDigitalMedium_Unloaded(object sender, RoutedEventArgs e)
         {
             // A newly built delegate with the same target and method removes the one added in the
-            // constructor. The timer itself keeps running.
+            // constructor, and the timer stops until the control is loaded again.
             this.dt.Tick -= new EventHandler(dt_Tick);
+            this.dt.Stop();
         }
 
         private void ClocksDigitalMedium_Loaded(object sender, RoutedEventArgs e)
         {
+            if (!this.dt.IsEnabled)
+            {
+                this.dt.Tick += new EventHandler(dt_Tick);
+                this.dt.Start();
+            }
             MoreClocksSettings moreClocks = Application.Current.Properties["extraClocks"] as MoreClocksSettings;
             if (moreClocks == null)
             {
@@ -302,14 +308,14 @@ namespace Clock.Controls
                 if (!isIdleState)
                 {
                     this.mainClock.RaiseHourChangedEvent();
-                    singleMainClock.RaiseMinuteChangedEvent();  // flip
+                    singleMainClock.RaiseHourChangedEvent();  // flip
                     this.leftClock.RaiseHourChangedEvent();
                     this.rightClock.RaiseHourChangedEvent();
                 }
                 this.previous_hour = now_flip.Hour;
             }
             // fix issue when user moves hands backwards  @!!!
-            if (this.previous_minute > now_flip.Minute && this.previous_minute != 59 && now_flip.Minute != 0)
+            if (this.previous_minute > now_flip.Minute && !(this.previous_minute == 59 && now_flip.Minute == 0))
             {
                 // This runs after the flip check, so a 59 to 0 wrap has already stored 0. Any
                 // other backward jump, e.g. 40 to 35, lowers the stored minute; otherwise no flip
@@ -320,8 +326,8 @@ namespace Clock.Controls
             // earlier hour lowers the stored hour so later hours flip again.
             if (this.previous_hour > now_flip.Hour)
             {
-                if ((this.previous_hour != 12 && now_flip.Hour != 1) ||
-                        (this.previous_hour != 23 && now_flip.Hour != 0))
+                if (!(this.previous_hour == 12 && now_flip.Hour == 1) &&
+                        !(this.previous_hour == 23 && now_flip.Hour == 0))
                 {
                     this.previous_hour = now_flip.Hour;
                 }

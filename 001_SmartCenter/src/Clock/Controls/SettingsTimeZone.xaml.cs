@@ -297,9 +297,14 @@ namespace Clock.Controls
             // zone is cut back to its first item, the "choose time zone" prompt, which the
             // disabled combos show for clocks with no saved setting.
             zone = new string[] { zone[0] };
-            // When no settings are stored the titles are left at their defaults, but the code
-            // further down still reads clockSettings.
+            // When no settings are stored yet they are created here, as the other handlers do,
+            // since the code further down reads them.
             MoreClocksSettings clockSettings = Application.Current.Properties["extraClocks"] as MoreClocksSettings;
+            if (clockSettings == null)
+            {
+                clockSettings = new MoreClocksSettings();
+                Application.Current.Properties["extraClocks"] = clockSettings;
+            }
             if (clockSettings != null)
             {
                 {

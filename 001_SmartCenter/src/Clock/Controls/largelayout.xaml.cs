@@ -273,6 +273,11 @@ namespace Clock.Controls
 
         private void ClocksDigital_Loaded(object sender, RoutedEventArgs e)
         {
+            if (!dt.IsEnabled)
+            {
+                dt.Tick += new EventHandler(dt_Tick);
+                dt.Start();
+            }
             int v_1 = 1;
 
             previous_minute = now.Minute;
@@ -476,14 +481,14 @@ namespace Clock.Controls
             }
             // A backward minute step other than the 59 to 0 wrap, for example 30 to 10, only
             // resyncs without raising an event.
-            if (previous_minute > now.Minute && previous_minute != 59 && now.Minute != 0)
+            if (previous_minute > now.Minute && !(previous_minute == 59 && now.Minute == 0))
             {
                 previous_minute = now.Minute;
             }
             // A backward hour step resyncs without raising an event.
             if (previous_hour > now.Hour)
             {
-                if ((previous_hour != 12 && now.Hour != 1) || (previous_hour != 23 && now.Hour != 0))
+                if (!(previous_hour == 12 && now.Hour == 1) && !(previous_hour == 23 && now.Hour == 0))
                 {
                     previous_hour = now.Hour;
                 }
@@ -500,11 +505,12 @@ namespace Clock.Controls
         }
 
         /// <summary>
-        /// Only the tick handler is detached here; the timer object is left as it is.
+        /// The tick handler is detached and the timer stopped until the control is loaded again.
         /// </summary>
         private void LargeLayout_Unloaded(object sender, RoutedEventArgs e)
         {
             this.dt.Tick -= dt_Tick;
+            this.dt.Stop();
         }
 
         /// <summary>

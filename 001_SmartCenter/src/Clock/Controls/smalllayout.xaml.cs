@@ -37,6 +37,7 @@ namespace Clock.Controls
         private void ClockDigitalSmall_Unloaded(object sender, RoutedEventArgs e)
         {
             this.dt.Tick -= dt_Tick;
+            this.dt.Stop();
         }
 
         /// <summary>
@@ -45,6 +46,11 @@ namespace Clock.Controls
         /// </summary>
         private void ClocksDigitalSmall_Loaded(object sender, RoutedEventArgs e)
         {
+            if (!dt.IsEnabled)
+            {
+                dt.Tick += new EventHandler(dt_Tick);
+                dt.Start();
+            }
             previous_minute = now_flip.Minute;
             previous_hour = now_flip.Hour;
             UpdateClock();
@@ -82,13 +88,13 @@ namespace Clock.Controls
                 }
                 previous_hour = now_flip.Hour;
             }
-            if (previous_minute > now_flip.Minute && previous_minute != 59 && now_flip.Minute != 0)
+            if (previous_minute > now_flip.Minute && !(previous_minute == 59 && now_flip.Minute == 0))
             {
                 previous_minute = now_flip.Minute;
             }
             if (previous_hour > now_flip.Hour)
             {
-                if ((previous_hour != 12 && now_flip.Hour != 1) || (previous_hour != 23 && now_flip.Hour != 0))
+                if (!(previous_hour == 12 && now_flip.Hour == 1) && !(previous_hour == 23 && now_flip.Hour == 0))
                 {
                     previous_hour = now_flip.Hour;
                 }
