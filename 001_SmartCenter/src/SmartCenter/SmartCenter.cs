@@ -539,6 +539,7 @@ namespace SmartCenter
 
                     // A nonzero reply to WM_QUERYENDSESSION agrees to let the application close.
                     IntPtr intPtr = new IntPtr(1);
+                    handled = true;
                     return intPtr;
                 }
             }
@@ -547,7 +548,8 @@ namespace SmartCenter
                 if (_traceSwitch.TraceInfo)
                     System.Diagnostics.Trace.WriteLine(string.Format("lParam: 0x{0:x}", lParam));
 
-                if ((((long) lParam & RestartManagerConstants.ENDSESSION_CLOSEAPP)) > 0)
+                // wParam is zero when the session end was cancelled.
+                if (wParam != IntPtr.Zero && (((long) lParam & RestartManagerConstants.ENDSESSION_CLOSEAPP)) > 0)
                 {
                     if (_traceSwitch.TraceInfo)
                     {
@@ -1200,6 +1202,9 @@ namespace SmartCenter
                     }
                     catch (InvalidOperationException)
                     {
+                        // No part of a message is left for readers.
+                        fs.Close();
+                        File.Delete(newfilepathname);
                     }
                 }
             }
@@ -1281,6 +1286,9 @@ namespace SmartCenter
                     }
                     catch (InvalidOperationException)
                     {
+                        // No part of a request is left for readers.
+                        fs.Close();
+                        File.Delete(newfilepathname);
                     }
                 }
             }

@@ -34,10 +34,9 @@ namespace SmartCenter
                     System.IO.Directory.CreateDirectory(folder);
                 }
                 string user = Environment.UserName;
-                // The hhmmss pattern uses a 12-hour clock, so a run at 09:15:30 and one at
-                // 21:15:30 both give 091530; with the same user and file name the second run
-                // writes to the same path.
-                string tempLogFile = folder + "\\" + fileName + "_" + dt.ToString("hhmmss") + "_" + user + ".log.txt";
+                // The HHmmss pattern uses a 24-hour clock, so runs at 09:15:30 and 21:15:30 get
+                // separate files.
+                string tempLogFile = folder + "\\" + fileName + "_" + dt.ToString("HHmmss") + "_" + user + ".log.txt";
 
                 _tr = new TextWriterTraceListener(tempLogFile);
                 // AutoFlush writes each entry straight to disk so the log survives an abrupt exit.
@@ -57,6 +56,7 @@ namespace SmartCenter
 			// nothing.
 			if (_isListening)
 			{
+				Trace.Listeners.Remove(_tr);
 				_tr.Close();
 				_isListening = false;
 			}
