@@ -301,6 +301,7 @@ namespace clock
         
             canvas.FillEllipse(cw, cpadding + radius - (radius - 30) * 2/2, 
                 cpadding + radius - (radius - 30) * 2/2, (radius - 30) * 2, (radius - 30) * 2);
+            cw.Dispose();
             canvas.DrawEllipse(Pen,PaintBox.Size.Width/2 - radius,cpadding,radius*2,radius*2);
             canvas.DrawEllipse(Pen,cpadding + radius - centerRadius/2, cpadding + radius - centerRadius/2,centerRadius,centerRadius);
             
@@ -414,13 +415,14 @@ namespace clock
         }
         
         /// <summary>
-        /// Subtracts 1 because AStopwatch leaves secondT one past the last displayed second. Hours
-        /// wrap at 24.
+        /// Subtracts 1 because AStopwatch leaves secondT one past the last displayed second; a stop
+        /// before any second was shown keeps 0. Hours wrap at 24.
         /// </summary>
         public static void StopS(object sender, EventArgs e)
         {
             timeH time = new timeH();
-            secondT -= 1;
+            if(secondT > 0)
+                secondT -= 1;
             time.second = secondT % 60;
             time.minute = secondT / 60 % 60;
             time.hour = secondT / 60 / 60 % 24;

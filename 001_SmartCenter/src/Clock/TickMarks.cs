@@ -33,6 +33,7 @@ namespace Clock {
                 PointF point = getMinuteMarkerPoint(minute);
                 face_g.DrawImage(minuteMark, getRect(point, minuteMark));
             }
+            face_g.Dispose();
         }
 
         /// <summary>
@@ -45,6 +46,7 @@ namespace Clock {
                 PointF point = getHourMarkerPoint(hour);
                 face_g.DrawImage(hourMark, getRect(point, hourMark));
             }
+            face_g.Dispose();
         }
 
         /// <summary>

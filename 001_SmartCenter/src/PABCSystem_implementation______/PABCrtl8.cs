@@ -222,16 +222,16 @@ public static void RunModuleFinalize() {PABCSystem.PABCSystem.__FinalizeModule__
 				{
 					sb.Append(StructuredObjectToString(enmb.Current, n+1));
 					Int32 i = 1;
-					// MoveNext runs before the count check, so reading stops after nmax (100)
+					// The count is checked before MoveNext, so reading stops after nmax (100)
 					// elements have been written.
-					while(enmb.MoveNext() && i < nmax)
+					while(i < nmax && enmb.MoveNext())
 					{
 						sb.Append(',');
 						sb.Append(StructuredObjectToString(enmb.Current, n+1));
 						i++;
 					}
-					// The ",..." marker is added whenever the count has reached nmax.
-					if (i >= nmax)
+					// The ",..." marker is added when an element is left after nmax.
+					if (i >= nmax && enmb.MoveNext())
 						sb.Append(",...");
 				}
 				if (is_enumerable)
