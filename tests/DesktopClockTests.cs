@@ -57,7 +57,7 @@ public class DesktopClockTests
         using (var form = new Form1())
         {
             form.Location = new Point(100, 100);
-            Raise(form, "Labe15_MouseDown", new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
+            Raise(form, "Label1_MouseDown", new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
             Raise(form, "Label1_MouseMove", new MouseEventArgs(MouseButtons.Left, 0, 40, 25, 0));
             Assert.Equal(new Point(130, 115), form.Location);
             Raise(form, "Label1_MouseMove", new MouseEventArgs(MouseButtons.None, 0, 90, 90, 0));

@@ -216,7 +216,7 @@ namespace Clock
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                MouseEventHandler eventHandler = new MouseEventHandler(Labe15_MouseDown);
+                MouseEventHandler eventHandler = new MouseEventHandler(Label1_MouseDown);
                 MouseEventHandler eventHandler1 = new MouseEventHandler(Label1_MouseMove);
                 Label label = _Label1;
                 if (label is object)

@@ -179,7 +179,7 @@ namespace Clock
             Close();
         }
 
-        private void Labe15_MouseDown(object sender, MouseEventArgs e)
+        private void Label1_MouseDown(object sender, MouseEventArgs e)
         {
             // mousePoint is the grab offset inside the label. MouseMove then shifts the form by
             // the pointer's movement from that offset, and checked arithmetic throws on overflow.
