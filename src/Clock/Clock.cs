@@ -23,7 +23,7 @@ namespace Clock
                 // height is in effect.
                 Console.WindowHeight = 74;
             }
-            catch (Exception ex)
+            catch (Exception)
             { }
 
             // Makes the window twice as wide as it is tall, matching AspectRatio 2 for cells about
@@ -420,7 +420,7 @@ namespace Clock
                                                     "001",
                                                     "001" };
 
-            private string[] eigth = new string[] { "111",
+            private string[] eight = new string[] { "111",
                                                     "101",
                                                     "111",
                                                     "101",
@@ -460,7 +460,7 @@ namespace Clock
                     else if (item == "7")
                         toDisplay = seven;
                     else if (item == "8")
-                        toDisplay = eigth;
+                        toDisplay = eight;
                     else if (item == "9")
                         toDisplay = nine;
                     else if (item == ":")
@@ -624,7 +624,7 @@ namespace Clock
                         }
                     }
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                 }
             }

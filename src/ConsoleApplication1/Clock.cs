@@ -16,7 +16,7 @@ namespace ConsoleApplication1
         {
 
             string[] space, colon, a, p, m;
-            string[] zero, one, two, three, four, five, six, seven, eigth, nine;
+            string[] zero, one, two, three, four, five, six, seven, eight, nine;
             public Digits()
             {
                 space = new[] {
@@ -110,7 +110,7 @@ namespace ConsoleApplication1
                             "001",
                             "001"
                             };
-                eigth = new[] {
+                eight = new[] {
                             "111",
                             "101",
                             "111",
@@ -137,7 +137,7 @@ namespace ConsoleApplication1
                 // filled.
                 string[,] results = new string[value.Length * 3 + value.Length - 1 + 1, 6 ];
                 i = 0;
-                string[]  v_loopVariable;
+                string[] glyph;
                 string p;
                 int o, z;
 
@@ -145,67 +145,67 @@ namespace ConsoleApplication1
                 {
                     if (value.Substring(q, 1) == "0")
                     {
-                        v_loopVariable = zero;
+                        glyph = zero;
                     }
                     else if (value.Substring(q, 1) == "1")
                     {                        
-                        v_loopVariable = one;
+                        glyph = one;
                     }
                     else if (value.Substring(q, 1) == "2")
                     {
-                        v_loopVariable = two;
+                        glyph = two;
                     }
                     else if (value.Substring(q, 1) == "3")
                     {
-                        v_loopVariable = three;
+                        glyph = three;
                     }
                     else if (value.Substring(q, 1) == "4")
                     {
-                        v_loopVariable = four;
+                        glyph = four;
                     }
                     else if (value.Substring(q, 1) == "5")
                     {
-                        v_loopVariable = five;
+                        glyph = five;
                     }
                     else if (value.Substring(q, 1) == "6")
                     {
-                        v_loopVariable = six;
+                        glyph = six;
                     }
                     else if (value.Substring(q, 1) == "7")
                     {
-                        v_loopVariable = seven;
+                        glyph = seven;
                     }
                     else if (value.Substring(q, 1) == "8")
                     {
-                        v_loopVariable = eigth;
+                        glyph = eight;
                     }
                     else if (value.Substring(q, 1) == "9")
                     {
-                        v_loopVariable = nine;
+                        glyph = nine;
                     }
                     else if (value.Substring(q, 1) == ":")
                     {
-                        v_loopVariable = colon;
+                        glyph = colon;
                     }
                     else if (value.Substring(q, 1) == " ")
                     {
-                        v_loopVariable = space;
+                        glyph = space;
                     }
                     else if (value.Substring(q, 1) == "a")
                     {
-                        v_loopVariable = a;
+                        glyph = a;
                     }
                     else if (value.Substring(q, 1) == "p")
                     {
-                        v_loopVariable = this.p;
+                        glyph = this.p;
                     }
                     else if (value.Substring(q, 1) == "m")
                     {
-                        v_loopVariable = m;
+                        glyph = m;
                     }
                     else
                     {
-                        v_loopVariable = space;
+                        glyph = space;
                     }
                                         
                     rx = 0;
@@ -216,7 +216,7 @@ namespace ConsoleApplication1
                         {
                             // In a glyph row, '0' is an unlit cell and '1' is a lit one; any other
                             // character leaves the cell null, which prints as a space.
-                            p = v_loopVariable[rx].Substring(o, 1);
+                            p = glyph[rx].Substring(o, 1);
                             if (p == "0")
                             {
                                 results[o + i, rx] = " ";
@@ -265,11 +265,11 @@ namespace ConsoleApplication1
 
         private static Digits DigitGenerator = new Digits();        
 
-        private static int v_r = -1;
-        private static int v_th = -1;
-        private static int v_tm = -1;
-        private static int v_ts = -1;
-        private static string v_timeText = "";
+        private static int lastRadius = -1;
+        private static int lastHourPoint = -1;
+        private static int lastMinutesPoint = -1;
+        private static int lastSecondsPoint = -1;
+        private static string lastTimeText = "";
 
         private enum RenderModeConstants
         {
@@ -316,9 +316,9 @@ namespace ConsoleApplication1
             int r = Math.Min(Console.WindowWidth - 2, Console.WindowHeight - 2) / 2;
             // The dial is drawn once, since the hands never cover the rim: the second hand reaches
             // r - 2.
-            if (v_r != r)
+            if (lastRadius != r)
             {
-                v_r = r;
+                lastRadius = r;
                 DrawCircle(r, r, r, RenderModeConstants.Draw, DotTypeConstants.Dark, ConsoleColor.DarkYellow);
             }
                                                         
@@ -336,46 +336,46 @@ namespace ConsoleApplication1
                 ts = (int)Math.Round((60 - t.Second) / 60.0 * 360 + 90);
                 // The old hand is erased at its stored angle before the new angle is stored. On
                 // the first pass the stored value is still -1.
-                if (ts != v_ts)
+                if (ts != lastSecondsPoint)
                 {
-                    DrawLine(r, r, r - 2, v_ts, RenderModeConstants.Erase, DotTypeConstants.Light, ConsoleColor.White);
-                    v_ts = ts;
+                    DrawLine(r, r, r - 2, lastSecondsPoint, RenderModeConstants.Erase, DotTypeConstants.Light, ConsoleColor.White);
+                    lastSecondsPoint = ts;
                 }
                 // All hands are redrawn every pass, because erasing one hand can blank points that
                 // another hand shares. They are drawn second, then minute, then hour, so a later
                 // hand wins where they overlap.
-                DrawLine(r, r, r - 2, v_ts, RenderModeConstants.Draw, DotTypeConstants.Light, ConsoleColor.Gray);
+                DrawLine(r, r, r - 2, lastSecondsPoint, RenderModeConstants.Draw, DotTypeConstants.Light, ConsoleColor.Gray);
 
 
                 tm = (int)Math.Round((60 - t.Minute) / 60.0 * 360 + 90);
-                if (tm != v_tm)
+                if (tm != lastMinutesPoint)
                 {
-                    DrawLine(r, r, r - 5, v_tm, RenderModeConstants.Erase, DotTypeConstants.Medium, ConsoleColor.Gray);
-                    v_tm = tm;
+                    DrawLine(r, r, r - 5, lastMinutesPoint, RenderModeConstants.Erase, DotTypeConstants.Medium, ConsoleColor.Gray);
+                    lastMinutesPoint = tm;
                 }
-                DrawLine(r, r, r - 5, v_tm, RenderModeConstants.Draw, DotTypeConstants.Medium, ConsoleColor.Gray);
+                DrawLine(r, r, r - 5, lastMinutesPoint, RenderModeConstants.Draw, DotTypeConstants.Medium, ConsoleColor.Gray);
 
                 
                 // Only the whole hour is used, so the hour hand jumps once an hour. For h = 15,
                 // (12 - 15) / 12 * 360 + 90 = 0, which points right at 3 o'clock; 13 to 23 line up
                 // with 1 to 11.
                 th = (int)Math.Round((12 - t.Hour) / 12.0 * 360 + 90);
-                if (th != v_th)
+                if (th != lastHourPoint)
                 {
-                    DrawLine(r, r, r / 2 + 1, v_th, RenderModeConstants.Erase, DotTypeConstants.Dark, ConsoleColor.White);
-                    v_th = th;
+                    DrawLine(r, r, r / 2 + 1, lastHourPoint, RenderModeConstants.Erase, DotTypeConstants.Dark, ConsoleColor.White);
+                    lastHourPoint = th;
                 }
-                DrawLine(r, r, r / 2 + 1, v_th, RenderModeConstants.Draw, DotTypeConstants.Dark, ConsoleColor.Gray);
+                DrawLine(r, r, r / 2 + 1, lastHourPoint, RenderModeConstants.Draw, DotTypeConstants.Dark, ConsoleColor.Gray);
 
                 // The previous text is blanked before the new text is generated, because the two
                 // can light different cells. With r = 33 the origin is x = (66 - 31) / 2 + 1 = 18
                 // and y = 33 + 16 + 2 = 51, below the dial.
-                DrawText(v_timeText, (r * 2 - 31) / 2 + 1, r + r / 2 + 2, RenderModeConstants.Erase, DotTypeConstants.Medium, ConsoleColor.White);
+                DrawText(lastTimeText, (r * 2 - 31) / 2 + 1, r + r / 2 + 2, RenderModeConstants.Erase, DotTypeConstants.Medium, ConsoleColor.White);
 
                 // This converts to 12-hour form: hour 0 becomes 12, 13 to 23 lose 12, and 1 to 12
                 // are kept.
-                v_timeText = DigitGenerator.Generate(PadNumber(IIf(t.Hour > 12, t.Hour - 12, IIf(t.Hour == 0, 12, t.Hour)), 2) + ":" + PadNumber(t.Minute, 2) + ":" + PadNumber(t.Second, 2));
-                DrawText(v_timeText, (r * 2 - 31) / 2 + 1, r + r / 2 + 2, RenderModeConstants.Draw, DotTypeConstants.VeryDark, ConsoleColor.Green);
+                lastTimeText = DigitGenerator.Generate(PadNumber(IIf(t.Hour > 12, t.Hour - 12, IIf(t.Hour == 0, 12, t.Hour)), 2) + ":" + PadNumber(t.Minute, 2) + ":" + PadNumber(t.Second, 2));
+                DrawText(lastTimeText, (r * 2 - 31) / 2 + 1, r + r / 2 + 2, RenderModeConstants.Draw, DotTypeConstants.VeryDark, ConsoleColor.Green);
 
                 // The pause is shorter than a second, so every second gets at least one pass; a
                 // second can be drawn twice, but the angle check skips the extra erase.
