@@ -65,19 +65,17 @@ namespace clock
         /// </summary>
         public static ArrowPosition arrowpos(int y0, int x0, double r, int time, char t)
         {
-            ArrowPosition Result = new ArrowPosition();
             ArrowPosition endp = new ArrowPosition();
-            double _a_time = 0;
+            double unitsPerHalfTurn = 0;
             if(t == 'o') 
-                _a_time = 30;
+                unitsPerHalfTurn = 30;
             if(t == 'h') 
-                _a_time = 6;
+                unitsPerHalfTurn = 6;
             // Hours from 12 to 23 land on the same spot as 0 to 11 because sin and cos repeat
             // every 2*pi. Example: 15 with 'h' gives 2.5*pi, the same as 3.
-            endp.x = x0 + Round(r * Sin(3.141592653589793 * time / _a_time));
-            endp.y = y0 - Round(r * Cos(3.141592653589793 * time / _a_time));
-            Result = endp;
-            return Result;
+            endp.x = x0 + Round(r * Sin(Math.PI * time / unitsPerHalfTurn));
+            endp.y = y0 - Round(r * Cos(Math.PI * time / unitsPerHalfTurn));
+            return endp;
         }
         /// <summary>
         /// Starts a Timers.Timer that calls Draw every t milliseconds. Only OnFormLoad calls this,
@@ -311,8 +309,8 @@ namespace clock
             for(var i = 0; i <= 11; i++)
             {
                 canvas.DrawString(h.NullBasedArray[i], Font, Brush, 
-                    cpadding + (radius + Round((radius - 15) * Sin(3.141592653589793 * (i+1) / 6)) - wp.NullBasedArray[i]),
-                    cpadding + (radius - Round((radius - 15) * Cos(3.141592653589793 * (i+1) / 6)) - hp.NullBasedArray[i]));
+                    cpadding + (radius + Round((radius - 15) * Sin(Math.PI * (i+1) / 6)) - wp.NullBasedArray[i]),
+                    cpadding + (radius - Round((radius - 15) * Cos(Math.PI * (i+1) / 6)) - hp.NullBasedArray[i]));
             }
             
             Pen.Width = 2;
@@ -372,12 +370,10 @@ namespace clock
         /// </summary>
         public static void StartT(object sender, EventArgs e)
         {
-            int all = 0;
-            
             secondT = 0;
             for (int i = 0; i <= 2; i++)
             {
-                if(changeNum.NullBasedArray[i].Value != all)
+                if(changeNum.NullBasedArray[i].Value != 0)
                     secondT += Round((double)changeNum.NullBasedArray[i].Value * Power(60.0, i));
             }
             
@@ -499,15 +495,13 @@ namespace clock
 
         public static void StopT()
         {
-            int clear = 0;
-            
             secondT = 0;
             isStart = false;
             
             MessageBox.Show("Время вышло");
             
             for (var i = 0; i <= 2; i++)
-                changeNum.NullBasedArray[i].Value = clear;
+                changeNum.NullBasedArray[i].Value = 0;
         }
         
         public static void AClock()
@@ -528,12 +522,11 @@ namespace clock
         /// </summary>
         public static void ATimer()
         {
-            bool True = true;
             timeH time = new timeH();
 
             mainForm.Text = "Clock (Timer mode)";
             
-            if(isStart == True)
+            if(isStart)
             {
                 // A second passes once counter reaches 1000 ms. With CountUpdate = 1000, that
                 // happens on every tick.
@@ -562,12 +555,11 @@ namespace clock
         /// </summary>
         public static void AStopwatch()
         {
-            bool True = true;
             timeH time = new timeH();
 
             mainForm.Text = "Clock (Stopwatch mode)";
             
-            if(isStart == True)
+            if(isStart)
             {
                 counter += CountUpdate;
                 
