@@ -48,7 +48,7 @@ namespace Clock
             // SmartCenter is created after InitializeComponent so it can attach to a window whose
             // content is already built.
             TheSmartCenter = new SmartCenter.SmartCenter(this, SmartCenter.SmartCenter.ResourceEvents.Theme | SmartCenter.SmartCenter.ResourceEvents.Layout | SmartCenter.SmartCenter.ResourceEvents.Dictionary);
-            TheSmartCenter.TouchEvent += new EventHandler<SmartCenter.TouchEventArgs>(TheLifeCenter_TouchEvent);
+            TheSmartCenter.TouchEvent += new EventHandler<SmartCenter.TouchEventArgs>(TheSmartCenter_TouchEvent);
             TheSmartCenter.LayoutChanged += new EventHandler<SmartCenter.LayoutChangedArgs>(TheSmartCenter_LayoutChanged);
             this.Loaded += new RoutedEventHandler(TheWindow_Loaded);
 
@@ -110,7 +110,7 @@ namespace Clock
             smallLayout.updateIdleState(false);
         }
 
-        private void TheLifeCenter_TouchEvent(object sender, SmartCenter.TouchEventArgs e)
+        private void TheSmartCenter_TouchEvent(object sender, SmartCenter.TouchEventArgs e)
         {
             // The debug text shows the state and both points; hiding it on Up leaves the last text
             // in place.

@@ -214,26 +214,25 @@ namespace Clock.Controls
             }
             // Index 1 holds the main clock, 0 the left and 2 the right, matching the Panels order
             // used below.
-            if (clockSettings.Coll.ClockDigitalSettings[1].Military.Equals(true))
+            if (clockSettings.Coll.ClockDigitalSettings[1].Military)
             {
                 twelveRadio.IsChecked = false;
                 twentyFourRadio.IsChecked = true;
             }
-            if (clockSettings.Coll.ClockDigitalSettings[0].Military.Equals(true))
+            if (clockSettings.Coll.ClockDigitalSettings[0].Military)
             {
                 twelveRadioLeft.IsChecked = false;
                 twentyFourRadioLeft.IsChecked = true;
             }
-            if (clockSettings.Coll.ClockDigitalSettings[2].Military.Equals(true))
+            if (clockSettings.Coll.ClockDigitalSettings[2].Military)
             {
                 twelveRadioRight.IsChecked = false;
                 twentyFourRadioRight.IsChecked = true;
             }
-            ButtonSetting _bS = Application.Current.Properties["buttonSetting"] as ButtonSetting;
-            int Col = _bS.Column;
+            ButtonSetting buttonSetting = Application.Current.Properties["buttonSetting"] as ButtonSetting;
             // Only the panel for the column that was clicked is shown; the left and right cases
             // also mark that clock as on.
-            switch (Col)// choice SettingTimeZone for zone UC
+            switch (buttonSetting.Column)// choice SettingTimeZone for zone UC
             {
                 case (int)Panels.Left:
                     leftClockGrid.Visibility = Visibility.Visible;
@@ -567,8 +566,7 @@ namespace Clock.Controls
                 Application.Current.Properties["extraClocks"] = clockSettings;
             }
 
-            object item_main = mainList.SelectedItem;
-            TimeZoneInfo z_main = item_main as TimeZoneInfo;
+            TimeZoneInfo z_main = mainList.SelectedItem as TimeZoneInfo;
 
             if (z_main != null)
             {
@@ -604,9 +602,8 @@ namespace Clock.Controls
 
             // This is the offset of the machine's own zone, in minutes; it is written to the left
             // clock only when that clock is switched off.
-            int deafultOffset = (int)(TimeZone.CurrentTimeZone.GetUtcOffset(System.DateTime.Now)).TotalMinutes;
-            object item_main = mainList.SelectedItem;
-            TimeZoneInfo z_main = item_main as TimeZoneInfo;
+            int defaultOffset = (int)(TimeZone.CurrentTimeZone.GetUtcOffset(System.DateTime.Now)).TotalMinutes;
+            TimeZoneInfo z_main = mainList.SelectedItem as TimeZoneInfo;
 
             // OK on an extra clock also saves the main clock's zone as it stands in the main list.
             if (z_main != null)
@@ -614,8 +611,7 @@ namespace Clock.Controls
                 clockSettings.Coll.ClockDigitalSettings[1].Parameter = ((int)z_main.GetUtcOffset(DateTime.Now.ToUniversalTime()).TotalMinutes).ToString();
                 clockSettings.Coll.ClockDigitalSettings[1].ParameterDisplay = z_main.DisplayName;
             }
-            object item_left = leftList.SelectedItem;
-            TimeZoneInfo z_left = item_left as TimeZoneInfo;
+            TimeZoneInfo z_left = leftList.SelectedItem as TimeZoneInfo;
 
             if (z_left != null)
             {
@@ -648,7 +644,7 @@ namespace Clock.Controls
                 // follows it so the list shows that zone when the clock is switched on again.
                 clockSettings.Coll.ClockDigitalSettings[0].ParameterDisplay = cda.GetTimeZoneName(TimeZone.CurrentTimeZone.StandardName);
                 sel_left = clockSettings.Coll.ClockDigitalSettings[0].ParameterDisplay;
-                clockSettings.Coll.ClockDigitalSettings[0].Parameter = deafultOffset.ToString();
+                clockSettings.Coll.ClockDigitalSettings[0].Parameter = defaultOffset.ToString();
 
             }
             clockSettings.Coll.ClockDigitalSettings[0].Military = (bool)twentyFourRadioLeft.IsChecked;
@@ -666,17 +662,15 @@ namespace Clock.Controls
                 Application.Current.Properties["extraClocks"] = clockSettings;
             }
 
-            int deafultOffset = (int)(TimeZone.CurrentTimeZone.GetUtcOffset(System.DateTime.Now)).TotalMinutes;
-            object item_main = mainList.SelectedItem;
-            TimeZoneInfo z_main = item_main as TimeZoneInfo;
+            int defaultOffset = (int)(TimeZone.CurrentTimeZone.GetUtcOffset(System.DateTime.Now)).TotalMinutes;
+            TimeZoneInfo z_main = mainList.SelectedItem as TimeZoneInfo;
 
             if (z_main != null)
             {
                 clockSettings.Coll.ClockDigitalSettings[1].Parameter = ((int)z_main.GetUtcOffset(DateTime.Now.ToUniversalTime()).TotalMinutes).ToString();
                 clockSettings.Coll.ClockDigitalSettings[1].ParameterDisplay = z_main.DisplayName;
             }
-            object item_right = rightList.SelectedItem;
-            TimeZoneInfo z_right = item_right as TimeZoneInfo;
+            TimeZoneInfo z_right = rightList.SelectedItem as TimeZoneInfo;
 
             if (z_right != null)
             {
@@ -704,7 +698,7 @@ namespace Clock.Controls
                 ClockDigital cda = new ClockDigital();
                 clockSettings.Coll.ClockDigitalSettings[2].ParameterDisplay = cda.GetTimeZoneName(TimeZone.CurrentTimeZone.StandardName);
                 sel_right = clockSettings.Coll.ClockDigitalSettings[2].ParameterDisplay;
-                clockSettings.Coll.ClockDigitalSettings[2].Parameter = deafultOffset.ToString();
+                clockSettings.Coll.ClockDigitalSettings[2].Parameter = defaultOffset.ToString();
             }
             clockSettings.Coll.ClockDigitalSettings[2].Military = (bool)twentyFourRadioRight.IsChecked;
 

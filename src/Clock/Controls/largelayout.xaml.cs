@@ -32,8 +32,8 @@ namespace Clock.Controls
         /// Opacity is held as a string, "1" for shown and "0" for hidden, and is bound to the extra
         /// clocks' Opacity in XAML.
         /// </summary>
-        public static DependencyProperty extraClk1OpacityProperty = DependencyProperty.Register("extraClk1Opacity", typeof(string), typeof(LargeLayout), new PropertyMetadata(("0")));
-        public static DependencyProperty extraClk2OpacityProperty = DependencyProperty.Register("extraClk2Opacity", typeof(string), typeof(LargeLayout), new PropertyMetadata(("0")));
+        public static DependencyProperty extraClk1OpacityProperty = DependencyProperty.Register("extraClk1Opacity", typeof(string), typeof(LargeLayout), new PropertyMetadata("0"));
+        public static DependencyProperty extraClk2OpacityProperty = DependencyProperty.Register("extraClk2Opacity", typeof(string), typeof(LargeLayout), new PropertyMetadata("0"));
         public static DependencyProperty check1EnableProperty = DependencyProperty.Register("check1Enable", typeof(bool), typeof(LargeLayout), new PropertyMetadata(false));
         public static DependencyProperty check2EnableProperty = DependencyProperty.Register("check2Enable", typeof(bool), typeof(LargeLayout), new PropertyMetadata(false));
         public static DependencyProperty tapLeftVisProperty = DependencyProperty.Register("tapLeftVis", typeof(Visibility), typeof(LargeLayout), new PropertyMetadata(Visibility.Collapsed));
@@ -142,13 +142,13 @@ namespace Clock.Controls
         /// <summary>
         /// Sets the ZIndex of the window, the clocks grid and the settings overlay, in that order.
         /// </summary>
-        public void setZOrder(int p_1, int p_2, int p_3)
+        public void setZOrder(int windowZIndex, int clocksGridZIndex, int settingsZIndex)
         {
             Window win;
             win = Window.GetWindow(this);
-            Canvas.SetZIndex(win,p_1);
-            Canvas.SetZIndex(clocksGrid, p_2);
-            Canvas.SetZIndex(zoneSettings, p_3);
+            Canvas.SetZIndex(win, windowZIndex);
+            Canvas.SetZIndex(clocksGrid, clocksGridZIndex);
+            Canvas.SetZIndex(zoneSettings, settingsZIndex);
         }
 
         void clocksGrid_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
@@ -215,26 +215,24 @@ namespace Clock.Controls
                 clocks = new MoreClocksSettings();
                 Application.Current.Properties["extraClocks"] = clocks;
             }
-            int v_1 = 1;
-            int v_0 = 0;
             // Only the left (0) and right (2) clocks use the Visible flag; the main clock is
             // always shown.
             if (clocks.Coll.ClockDigitalSettings[0].Visible)
             {
-                extraClk1Opacity = v_1.ToString();
+                extraClk1Opacity = "1";
             }
             else
             {
-                extraClk1Opacity = v_0.ToString();
+                extraClk1Opacity = "0";
             }
             if (clocks.Coll.ClockDigitalSettings[2].Visible)
             {
-                extraClk2Opacity = v_1.ToString();
+                extraClk2Opacity = "1";
             }
 
             else
             {
-                extraClk2Opacity = v_0.ToString();
+                extraClk2Opacity = "0";
             }
             mainClockName = _clocks.Coll.ClockDigitalSettings[1].Title;
             mainClockCtrl.updateClockDisplay(1);
@@ -278,7 +276,6 @@ namespace Clock.Controls
                 dt.Tick += new EventHandler(dt_Tick);
                 dt.Start();
             }
-            int v_1 = 1;
 
             previous_minute = now.Minute;
             previous_hour = now.Hour;
@@ -293,17 +290,16 @@ namespace Clock.Controls
             extraClk1Ctrl.updateClockDisplay(0);
             // Unlike updateView, this only raises opacity and enables the checkbox. A hidden clock
             // keeps the default "0" and false.
-            bool check1 = bool.Parse(_clocks.Coll.ClockDigitalSettings[0].Visible.ToString());
-            if (check1.Equals(true))
+            if (_clocks.Coll.ClockDigitalSettings[0].Visible)
             {
-                this.extraClk1Opacity = v_1.ToString();
+                this.extraClk1Opacity = "1";
                 this.check1Enable = true;
             }
             this.extraClk2Name = _clocks.Coll.ClockDigitalSettings[2].Title;
             extraClk2Ctrl.updateClockDisplay(2);
-            if (_clocks.Coll.ClockDigitalSettings[2].Visible.Equals(true))
+            if (_clocks.Coll.ClockDigitalSettings[2].Visible)
             {
-                this.extraClk2Opacity = v_1.ToString();
+                this.extraClk2Opacity = "1";
                 this.check2Enable = true;
             }
             
