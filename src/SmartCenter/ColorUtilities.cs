@@ -75,10 +75,10 @@ namespace SmartCenter
         {
             // Goes through System.Drawing.Color to use its GetHue, GetSaturation and
             // GetBrightness. GetBrightness is HSL lightness, not HSV value.
-            System.Drawing.Color test = System.Drawing.Color.FromArgb(Convert.ToInt32(rgb.A), Convert.ToInt32(rgb.R), Convert.ToInt32(rgb.G), Convert.ToInt32(rgb.B));
+            System.Drawing.Color drawingColor = System.Drawing.Color.FromArgb(Convert.ToInt32(rgb.A), Convert.ToInt32(rgb.R), Convert.ToInt32(rgb.G), Convert.ToInt32(rgb.B));
             // Hue 0-360 becomes 0-255, so 180 degrees gives 127.5, which Convert.ToByte rounds to
             // 128 by banker's rounding. Precision is lost on a round trip.
-            return (HSLColor.FromAhsl(test.A, Convert.ToByte((test.GetHue() / 360f) * 255), Convert.ToByte((test.GetSaturation() / 1f) * 255), Convert.ToByte((test.GetBrightness() / 1f) * 255)));
+            return (HSLColor.FromAhsl(drawingColor.A, Convert.ToByte((drawingColor.GetHue() / 360f) * 255), Convert.ToByte((drawingColor.GetSaturation() / 1f) * 255), Convert.ToByte((drawingColor.GetBrightness() / 1f) * 255)));
         }
 
         public static Color FromHSL(HSLColor hsl)

@@ -488,7 +488,7 @@ namespace SmartCenter
                 OnPreTouchEvent(this, new TouchEventArgs(TouchState.Down, wParam, lParam));
                 handled = true;
             }
-            else if (msg == (int) RM_LBUTTONUP)
+            else if (msg == RM_LBUTTONUP)
             {
                 //Mouse up send msg
                 OnPreTouchEvent(this, new TouchEventArgs(TouchState.Up, wParam, lParam));
@@ -583,13 +583,13 @@ namespace SmartCenter
             double layoutratio = Math.Max(_window.ActualWidth, _window.ActualHeight)
                                  / Math.Max(SystemParameters.PrimaryScreenWidth, SystemParameters.PrimaryScreenHeight);
 
-            if (layoutratio >= 0.68295)
+            if (layoutratio >= LayoutInfo.minimumlarge)
             {
                 //Large Layout
                 args.Layout.State = LayoutState.Large;
                 args.Layout.Valid = true;
             }
-            else if (layoutratio <= 0.18)
+            else if (layoutratio <= LayoutInfo.maximumsmall)
             {
                 //Small Layout
                 args.Layout.State = LayoutState.Small;
