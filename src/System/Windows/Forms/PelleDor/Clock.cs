@@ -416,10 +416,10 @@ namespace System.Windows.Forms.PelleDor
 					// Quotes are stripped and the address wrapped in quotes so it reaches the
 					// browser as one argument; null becomes an empty argument.
 					pInfo.Arguments = "\"" + (webPageAddress ?? string.Empty).Replace("\"", string.Empty) + "\"";
-					Process process1 = new Process();
-					process1.StartInfo = pInfo;
-					process1.Start();
-					process1.Dispose();
+					Process process = new Process();
+					process.StartInfo = pInfo;
+					process.Start();
+					process.Dispose();
 				}
 			}
 		}
