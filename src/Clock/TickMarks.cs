@@ -55,9 +55,9 @@ namespace Clock {
         private RectangleF getRect(PointF point, Image image) {
             // Centres the image on the point, e.g. a 10x20 image at (100,100) gives a rect at
             // (95,90).
-            float x = point.X - (float)image.Width / 2f;
-            float y = point.Y - (float)image.Height / 2f;
-            RectangleF rect = new RectangleF(x, y, (float)image.Width, (float)image.Height);
+            float x = point.X - image.Width / 2f;
+            float y = point.Y - image.Height / 2f;
+            RectangleF rect = new RectangleF(x, y, image.Width, image.Height);
             return rect;
         }
 
@@ -65,8 +65,8 @@ namespace Clock {
         /// Sets origin, taken from dimention of face image.
         /// </summary>
         private void setOrigin(Image face){
-            this.origin.X= (float)face.Width / 2f;
-            this.origin.Y = (float)face.Height / 2f;
+            this.origin.X= face.Width / 2f;
+            this.origin.Y = face.Height / 2f;
         }
 
         /// <summary>

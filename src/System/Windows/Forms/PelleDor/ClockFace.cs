@@ -310,7 +310,7 @@ namespace System.Windows.Forms.PelleDor
 			{
 				// For i from 2 to 5 the radius is 6/8, 5/8, 4/8 and 3/8 of circle three; with
 				// radius 86 that is 65, 54, 43 and 33.
-				int circleInCircleRadiusWidth = (int)circleThreeRadiusWidth - (int)circleThreeRadiusWidth * i / 8;
+				int circleInCircleRadiusWidth = circleThreeRadiusWidth - circleThreeRadiusWidth * i / 8;
 				int realCircleInCircleRadiusWidth = circleInCircleRadiusWidth > 1 ? circleInCircleRadiusWidth : 1;
 				Rectangle circleInCircleRectangle = new Rectangle(
 					clockAreaMiddleX - realCircleInCircleRadiusWidth, 

@@ -74,7 +74,7 @@ namespace System.Windows.Forms.PelleDor
         {
             // Seconds are counted as a fraction of a minute so the hand moves smoothly; for
             // example, 15 min 30 s gives 15.5, which is 93 degrees.
-            double degrees = currentDateTime.Minute + (double)(currentDateTime.Second / 60.0);
+            double degrees = currentDateTime.Minute + currentDateTime.Second / 60.0;
             double angle = degrees / 60.0 * 360.0;
 
             Rotate(angle);
