@@ -29,9 +29,7 @@ namespace Clock
         /// </summary>
         public void setWin()
         {
-            Window win;
-            win = MainWindow;
-            si.setWin(win);
+            si.setWin(MainWindow);
         }
     }
 }

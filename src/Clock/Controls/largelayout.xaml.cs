@@ -144,9 +144,7 @@ namespace Clock.Controls
         /// </summary>
         public void setZOrder(int windowZIndex, int clocksGridZIndex, int settingsZIndex)
         {
-            Window win;
-            win = Window.GetWindow(this);
-            Canvas.SetZIndex(win, windowZIndex);
+            Canvas.SetZIndex(Window.GetWindow(this), windowZIndex);
             Canvas.SetZIndex(clocksGrid, clocksGridZIndex);
             Canvas.SetZIndex(zoneSettings, settingsZIndex);
         }
